@@ -128,7 +128,7 @@ public static class EventManager
 	/// </summary>
 	public delegate void Achievement(AchievementType achievement, BusinessType business, int anyValue);
 	public static event Achievement OnAchievement;
-	public static void RunAchievement(AchievementType achievement, BusinessType business, int anyValue)
+	public static void RunAchievement(AchievementType achievement, BusinessType business, int anyValue = 0)
 	{
 		if (OnAchievement != null)
 		{

@@ -142,7 +142,7 @@ public class UIAchievement : MonoBehaviour
 				PlayNotification( "OverAll Money\nReached " + NumberManager.NumberToText(DataManager.overAllMoneyBreach.ToString().Length) + "\nGreat Broker!"); 
 				DataManager.SaveOverAllMoneyBreach(); break;
 					
-		case AchievementType.fenravikGratitude:
+		case AchievementType.dobroGratitude:
 			message = "Thank You for Playing Broker Bandit!, If you have spare time, I wish to hear Ideas and Criticisms on your part!";
 			adviceButtonObject.gameObject.SetActive(true);
 			adviceButtonObject.SendMessage("StoreAdvice", message, SendMessageOptions.DontRequireReceiver);
