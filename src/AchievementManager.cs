@@ -10,6 +10,7 @@ public class AchievementManager : MonoBehaviour
 		{
 			if (DateTime.Today.Day == 14 && DataManager.isValentine == false)
 			{
+				DataManager.isValentine = true;
 				EventManager.RunAchievement(AchievementType.iLoveYouJem, BusinessType.none, 1);
 			}
 		}
@@ -25,7 +26,7 @@ public class AchievementManager : MonoBehaviour
 			EventManager.RunAchievement(AchievementType.dobroGratitude, BusinessType.none, 1);
 		}
 
-		int businessCountTmp = 0;
+		int businessCountTmp = int.MaxValue;
 		BusinessData tmp = new BusinessData();
 		foreach (var businessData in DataManager.businessDatas)
 		{
@@ -54,14 +55,14 @@ public class AchievementManager : MonoBehaviour
 		// breach 1000-fold, e.g. 10^12 to 10^15, so it fires once per factor of 1000.
 		if (totalMoneySize.Length >= 13 && DataManager.totalMoney >= DataManager.totalMoneyBreach * 1000)
 		{
-			EventManager.RunAchievement(AchievementType.totalMoney, BusinessType.none, 0);
 			DataManager.totalMoneyBreach *= 1000;
+			EventManager.RunAchievement(AchievementType.totalMoney, BusinessType.none, 0);
 		}
 		string overAllMoneySize = DataManager.overAllMoney.ToString();
 		if (overAllMoneySize.Length >= 13 && DataManager.overAllMoney >= DataManager.overAllMoneyBreach * 1000)
 		{
-			EventManager.RunAchievement(AchievementType.overAllMoney, BusinessType.none, 0);
 			DataManager.overAllMoneyBreach *= 1000;
+			EventManager.RunAchievement(AchievementType.overAllMoney, BusinessType.none, 0);
 		}
 	}
 }

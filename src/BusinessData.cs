@@ -157,9 +157,7 @@ public class BusinessData
         while (lastCost <= totalMoney)
         {
             permaCount++;
-            // Mathf.Pow returns a float that is cast to int, so large exponents overflow int
-            // before the BigInteger multiply.
-            lastCost += initialPermaCost * (int)Mathf.Pow(permaCostIterator, permaCount);
+            lastCost += initialPermaCost * PermaCostPower(permaCount);
         }
         permanentCount = permaCount * permaCountIterator;
     }
@@ -171,7 +169,7 @@ public class BusinessData
         while (lastCost <= totalMoney)
         {
             permaCount++;
-            lastCost += initialPermaCost * (int)Mathf.Pow(permaCostIterator, permaCount);
+            lastCost += initialPermaCost * PermaCostPower(permaCount);
         }
         return permaCount * permaCountIterator;
     }
@@ -183,7 +181,7 @@ public class BusinessData
         while (lastCost <= totalMoney)
         {
             permaCount++;
-            lastCost += initialPermaCost * (int)Mathf.Pow(permaCostIterator, permaCount);
+            lastCost += initialPermaCost * PermaCostPower(permaCount);
         }
 
         return lastCost;
@@ -200,10 +198,10 @@ public class BusinessData
         while (lastCost <= totalMoney)
         {
             permaCount++;
-            lastCost += initialPermaCost * (int)Mathf.Pow(permaCostIterator, permaCount);
+            lastCost += initialPermaCost * PermaCostPower(permaCount);
         }
         permaCount = permaCount + 1;
-        lastCost += initialPermaCost * (int)Mathf.Pow(permaCostIterator, permaCount);
+        lastCost += initialPermaCost * PermaCostPower(permaCount);
 
         return lastCost;
     }
@@ -211,9 +209,22 @@ public class BusinessData
     public BigInteger GetLastPermaCost(int count)
     {
         BigInteger totalCost = new BigInteger();
-        totalCost = initialPermaCost * (int)Mathf.Pow(permaCostIterator, count);
+        totalCost = initialPermaCost * PermaCostPower(count);
         return totalCost;
 
+    }
+
+    /// <summary>
+    /// permaCostIterator to the power of count, as a BigInteger so every step doubles.
+    /// </summary>
+    BigInteger PermaCostPower(int count)
+    {
+        BigInteger power = new BigInteger(1);
+        for (int i = 0; i < count; i++)
+        {
+            power *= permaCostIterator;
+        }
+        return power;
     }
     #endregion
 
@@ -231,23 +242,15 @@ public class BusinessData
 
         for (increment = 1; increment < multiplier; increment++)
         {
-            if (count < totalMoney)
-            {
-                // Each extra unit costs the base cost times (1 + upgradeRate)^i. The factor is
-                // kept to two decimals by scaling to int by 100 and dividing after.
-                count = count + (increasingCost * (int)(100f * Mathf.Pow(1f + upgradeRate, increment))) / 100;
-            }
-            else if (count > totalMoney)
-            {
-                // Overshooting removes the last added unit cost, but increment still counts that
-                // unit.
-                count = count - (increasingCost * (int)(100f * Mathf.Pow(1f + upgradeRate, increment - 1))) / 100;
-                break;
-            }
-            else
+            // Each extra unit costs the base cost times (1 + upgradeRate)^i. The factor is
+            // kept to two decimals by scaling to int by 100 and dividing after. A unit that
+            // the money cannot pay ends the count.
+            BigInteger nextCost = (increasingCost * (int)(100f * Mathf.Pow(1f + upgradeRate, increment))) / 100;
+            if (count + nextCost > totalMoney)
             {
                 break;
             }
+            count = count + nextCost;
         }
 
         totalMoney = count;

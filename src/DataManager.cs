@@ -109,10 +109,14 @@ public static class DataManager
 					// is the 4th to the 5th, so inGameSeconds = 86400.
 					DateTime previousLastDay = lastTimeReference.AddDays(1);
 					float inGameSeconds = (float)(lastDay - previousLastDay).TotalSeconds;
+					// This step pays no more than the (capped) seconds away.
+					if (inGameSeconds > secondsOut)
+					{
+						inGameSeconds = secondsOut;
+					}
 					
 					// Seconds paid in this step are taken off the general offline time, so the
-					// same seconds are not paid twice. secondsOut can drop below zero here, and
-					// the Mathf.Abs in the loop below then turns it back into a positive span.
+					// same seconds are not paid twice.
 					secondsOut = secondsOut - inGameSeconds;
 					
 					foreach (KeyValuePair<BusinessType, BusinessData> pair in businessDatas)
@@ -271,18 +275,17 @@ public static class DataManager
 	}
 
 	/// <summary>
-	/// This pops the current state and returns the one beneath it. With exactly one entry, the pop
-	/// empties the list, and the index of -1 then throws.
+	/// This pops the current state and returns the one beneath it; with nothing beneath, the
+	/// business screen, as an empty history reports.
 	/// </summary>
 	public static GameState BackToOldGameState()
 	{
 		if (gameStates.Count > 0)
 		{
 			gameStates.RemoveAt(gameStates.Count - 1);
-			return gameStates[gameStates.Count - 1];
 		}
 
-		return GameState.business;
+		return GetCurrentGameState();
 	}
 
 	/// <summary>
@@ -895,8 +898,7 @@ public static class DataManager
 	}
 
 	/// <summary>
-	/// A missing key gives 0 in memory, while the save helper writes the 1000000000000 floor to
-	/// disk.
+	/// A missing key gives the 1000000000000 floor, in memory as on disk.
 	/// </summary>
 	public static void LoadTotalMoneyBreach()
 	{
@@ -906,7 +908,7 @@ public static class DataManager
 		}
 		else
 		{
-			totalMoneyBreach = new BigInteger(0);
+			totalMoneyBreach = new BigInteger("1000000000000");
 			SaveTotalMoneyBreach();
 		}
 	}

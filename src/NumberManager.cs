@@ -21,7 +21,7 @@ public static class NumberManager
 			if (insert == 3)
 				number = number.Remove(insert);
 			else
-				number = number.Remove(insert+2);
+				number = number.Remove(insert+3);
 			return number + " " + text;
 		}
 		else if (number.Length >= 34)
@@ -33,12 +33,12 @@ public static class NumberManager
 			if (insert == 3)
 				number = number.Remove(insert);
 			else
-				number = number.Remove(insert+2);
+				number = number.Remove(insert+3);
 			return number + " " + text;
 		}
 		else
 		{
-			for (int i = headCount-3; i >= 0; i -= 3)
+			for (int i = headCount-3; i > 0; i -= 3)
 				number = number.Insert(i, " ");
 			return number;
 		}

@@ -134,12 +134,11 @@ public class UIAchievement : MonoBehaviour
 			 break;
 			
 		case AchievementType.totalMoney: 
-				// Shows NumberToText of the digit count of the breach, not of the amount itself.
-				PlayNotification( "Reached " + NumberManager.NumberToText(DataManager.totalMoneyBreach.ToString().Length) + "\nAwesome!\nKeep Going" );
+				PlayNotification( "Reached " + NumberManager.NumberToText(DataManager.totalMoneyBreach.ToString()) + "\nAwesome!\nKeep Going" );
 				DataManager.SaveTotalMoneyBreach(); break;
 			
 		case AchievementType.overAllMoney: 
-				PlayNotification( "OverAll Money\nReached " + NumberManager.NumberToText(DataManager.overAllMoneyBreach.ToString().Length) + "\nGreat Broker!"); 
+				PlayNotification( "OverAll Money\nReached " + NumberManager.NumberToText(DataManager.overAllMoneyBreach.ToString()) + "\nGreat Broker!"); 
 				DataManager.SaveOverAllMoneyBreach(); break;
 					
 		case AchievementType.dobroGratitude:

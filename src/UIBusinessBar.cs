@@ -87,7 +87,7 @@ public class UIBusinessBar : MonoBehaviour
             // The multiplier is aligned and the data saved before the UI events fire, so listeners
             // read updated counts.
             DataManager.AlignMultiplier();
-            DataManager.SaveInvestCount(businessType);
+            DataManager.SaveBusinessCount(businessType);
             DataManager.SaveIsBusinessRun(businessType);
 
             EventManager.RunUIUpdate();
@@ -114,7 +114,7 @@ public class UIBusinessBar : MonoBehaviour
             isButtonPressed = true;
 
             DataManager.AlignMultiplier();
-            DataManager.SaveInvestCount(businessType);
+            DataManager.SaveBusinessCount(businessType);
             DataManager.SaveIsBusinessRun(businessType);
 
             EventManager.RunUIUpdate();

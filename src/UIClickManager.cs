@@ -117,10 +117,8 @@ public class UIClickManager : MonoBehaviour {
 			{
 				foreach(KeyValuePair<BusinessType, BusinessData> kvp in DataManager.businessDatas)
 				{
-					// Sets the per-business breach flag for all entries, which are all already
-					// true at this point, so the achievement fires only while no entry has
-					// hasAllManagerBreach set.
-					kvp.Value.hasManagerBreach = true;
+					// Marks the award on every business, so it fires once.
+					kvp.Value.hasAllManagerBreach = true;
 				}
 				EventManager.RunAchievement(AchievementType.allManager, manager.businessType);
 			}
@@ -578,12 +576,10 @@ public class UIClickManager : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// The isCity argument is accepted but no city animator is driven.
-	/// </summary>
 	public void AnimateGameState(bool isBusiness,bool isCity,bool isInvest,bool isManagers,bool isProfile,bool isInfo)
 	{
 		businessAnimator.SetBool("isMovingIn", isBusiness);
+		cityAnimator.SetBool("isMovingIn", isCity);
 		investAnimator.SetBool("isMovingIn", isInvest); 
 		managersAnimator.SetBool("isMovingIn", isManagers);
 		profileAnimator.SetBool("isMovingIn", isProfile); 

@@ -61,7 +61,7 @@ public class UIProfile : MonoBehaviour {
 				else if (businessData.Value.businessBreach >= 25)
 					trophyCount += 1;
 				if (businessData.Value.investCountBreach >= 100)
-					trophyCount += businessData.Value.businessBreach / 100;
+					trophyCount += businessData.Value.investCountBreach / 100;
 				
 				//Check if Business Has Been Unlocked
 				if (businessData.Value.isUnlockBreach)
@@ -120,8 +120,7 @@ public class UIProfile : MonoBehaviour {
 			}
 			
 			//Check for Cash Flowing Achievement
-			breachedCopy = DataManager.totalMoneyBreach;
-			// The same threshold and steps are counted again here, so each step adds two in total.
+			breachedCopy = DataManager.overAllMoneyBreach;
 			compareValue = new BigInteger ("1000" + "000" + "000" + "000");
 			while (breachedCopy >= compareValue)
 			{
