@@ -32,14 +32,14 @@ public class Scene
 	public Scene()
 	{
 		root = Make("UI Root", null).transform;
-		GameObject game = Make("Game", root);
-		LoadManager loadManager = game.AddComponent<LoadManager>();
-		SaveManager saveManager = game.AddComponent<SaveManager>();
-		game.AddComponent<AchievementManager>();
-		newsManager = game.AddComponent<NewsManager>();
-		AdsManager adsManager = game.AddComponent<AdsManager>();
-		socialManager = game.AddComponent<SocialManager>();
-		clickManager = game.AddComponent<UIClickManager>();
+		Transform game = Make("Game", root).transform;
+		LoadManager loadManager = Make("Load", game).AddComponent<LoadManager>();
+		SaveManager saveManager = Make("Save", game).AddComponent<SaveManager>();
+		Make("Achievements", game).AddComponent<AchievementManager>();
+		newsManager = Make("News", game).AddComponent<NewsManager>();
+		AdsManager adsManager = Make("Ads", game).AddComponent<AdsManager>();
+		socialManager = Make("Social", game).AddComponent<SocialManager>();
+		clickManager = Make("Click", game).AddComponent<UIClickManager>();
 		clickManager.m_adsManager = adsManager;
 		clickManager.particleType = ParticleType.purchase;
 		UICamera.currentCamera = Make("Camera", root).AddComponent<Camera>();
@@ -326,7 +326,7 @@ public class Scene
 				Click("Info Panel/" + business + "/Trade", delegate { clickManager.SellForInformation(informations[business]); });
 				break;
 			case "reset":
-				Click("Reset PopUp/Reset", resetPopUp.ResetBusinesses);
+				Click("Reset PopUp/Reset", delegate { resetPopUp.ResetBusinesses(); resetPopUp.PopIn(); });
 				break;
 			case "cancel":
 				Click("Reset PopUp/Cancel", resetPopUp.PopIn);

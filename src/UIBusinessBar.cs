@@ -22,7 +22,7 @@ public class UIBusinessBar : MonoBehaviour
     float currentTime;
     /// <summary>
     /// Set by a button press so that Update starts a cycle on the next frame even without a
-    /// manager. Cleared once that cycle has been marked running.
+    /// manager. Cleared once that cycle has been marked running or has paid.
     /// </summary>
     bool isButtonPressed;
 
@@ -321,6 +321,7 @@ public class UIBusinessBar : MonoBehaviour
                     // at 0.02.
                     currentTime -= maxTimer;
                     DataManager.businessDatas[businessType].isBusinessRun = false;
+                    isButtonPressed = false;
                 }
 
                 // Ten bars each fill one tenth of the cycle. Each one is clamped to at least 0.005
