@@ -338,7 +338,7 @@ public class Scene
 				break;
 			case "key":
 				KeyCode key;
-				if (!Enum.TryParse(argument, true, out key))
+				if (!Enum.TryParse(argument, true, out key) || !Enum.IsDefined(key) || char.IsDigit(argument[0]))
 					return "unknown key: " + argument + "\n";
 				Input.PressKey(key);
 				break;
