@@ -302,7 +302,10 @@ public class Scene
 			case "show":
 				return Show();
 			case "wait":
-				PlayerLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
+				float seconds;
+				if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					return "unknown time: " + argument + "\n";
+				PlayerLoop.Run(seconds);
 				return string.Empty;
 			case "tap":
 				Click("Business Panel/" + business + "/Logo", rows[business].ProcessBusiness);
