@@ -28,6 +28,7 @@ public class Scene
 	readonly UIPopUp resetPopUp;
 	readonly UINotification advice;
 	readonly UIToggle sfx, bgm;
+	bool hidden;
 
 	public Scene()
 	{
@@ -271,10 +272,16 @@ public class Scene
 		PlayerLoop.Frame();
 	}
 
-	/// <summary>As the engine: the click reaches the button's scripts, then the method wired to it.</summary>
+	/// <summary>As the engine: the click reaches the button's scripts, then the method wired to it;
+	/// a button that is not shown takes no click.</summary>
 	void Click(string button, Action wired)
 	{
 		GameObject target = buttons[button];
+		hidden = !target.activeInHierarchy;
+		if (hidden)
+		{
+			return;
+		}
 		UICamera.lastHit = new RaycastHit { point = target.transform.position };
 		target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		target.GetComponent<UIPlayAnim>()?.PlayAnimation();
@@ -295,6 +302,7 @@ public class Scene
 		{
 			return "unknown business: " + argument + "\n";
 		}
+		hidden = false;
 		switch (command)
 		{
 			case "":
@@ -390,6 +398,10 @@ public class Scene
 				break;
 			default:
 				return "unknown command: " + command + "\n";
+		}
+		if (hidden)
+		{
+			return "not shown: " + line.Trim() + "\n";
 		}
 		if (!PlayerLoop.quitting)
 		{

@@ -205,6 +205,12 @@ public class JobTests
 	[Fact]
 	public void NewspaperComesOnANewDayAndShowsEachBonusOnceRead()
 	{
+		using (Session sameDay = new Session())
+		{
+			Assert.Equal("not shown: news\n", sameDay.scene.Do("news"));
+			sameDay.Do("wait 0.1");
+			Assert.DoesNotContain("firstNewsPaper none 0", sameDay.awards);
+		}
 		using Session game = new Session(SeedNewDay);
 		Assert.NotNull(game.Line("Newspaper/Headline"));
 		Assert.Equal(DateTime.Today, DateTime.FromBinary(long.Parse(game.File("lastNewsTimeLog"))).Date);
