@@ -28,7 +28,6 @@ public class Scene
 	readonly UIPopUp resetPopUp;
 	readonly UINotification advice;
 	readonly UIToggle sfx, bgm;
-	bool hidden;
 
 	public Scene()
 	{
@@ -273,14 +272,13 @@ public class Scene
 	}
 
 	/// <summary>As the engine: the click reaches the button's scripts, then the method wired to it;
-	/// a button that is not shown takes no click.</summary>
-	void Click(string button, Action wired)
+	/// a button that is not shown takes no click and gives false.</summary>
+	bool Click(string button, Action wired)
 	{
 		GameObject target = buttons[button];
-		hidden = !target.activeInHierarchy;
-		if (hidden)
+		if (!target.activeInHierarchy)
 		{
-			return;
+			return false;
 		}
 		UICamera.lastHit = new RaycastHit { point = target.transform.position };
 		target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
@@ -289,6 +287,7 @@ public class Scene
 		{
 			wired();
 		}
+		return true;
 	}
 
 	/// <summary>Carries out one command (see README) and returns what it prints.</summary>
@@ -302,7 +301,7 @@ public class Scene
 		{
 			return "unknown business: " + argument + "\n";
 		}
-		hidden = false;
+		bool shown = true;
 		switch (command)
 		{
 			case "":
@@ -316,36 +315,36 @@ public class Scene
 				PlayerLoop.Run(seconds);
 				return string.Empty;
 			case "tap":
-				Click("Business Panel/" + business + "/Logo", rows[business].ProcessBusiness);
+				shown = Click("Business Panel/" + business + "/Logo", rows[business].ProcessBusiness);
 				break;
 			case "buy":
 				if (DataManager.businessDatas[business].businessCount == 0)
-					Click("Business Panel/" + business + "/Start Business", rows[business].StartBusiness);
+					shown = Click("Business Panel/" + business + "/Start Business", rows[business].StartBusiness);
 				else
-					Click("Business Panel/" + business + "/Buy", rows[business].UpgradeBusiness);
+					shown = Click("Business Panel/" + business + "/Buy", rows[business].UpgradeBusiness);
 				break;
 			case "multiplier":
-				Click("Multiplier", root.Find("Multiplier").GetComponent<UIMultiplier>().SwitchMultiplier);
+				shown = Click("Multiplier", root.Find("Multiplier").GetComponent<UIMultiplier>().SwitchMultiplier);
 				break;
 			case "hire":
-				Click("Managers Panel/" + business, delegate { clickManager.HireManager(managers[business]); });
+				shown = Click("Managers Panel/" + business, delegate { clickManager.HireManager(managers[business]); });
 				break;
 			case "invest":
-				Click("Invest Panel/Grid/" + business, delegate { clickManager.BusinessInvestment(invests[business]); });
+				shown = Click("Invest Panel/Grid/" + business, delegate { clickManager.BusinessInvestment(invests[business]); });
 				break;
 			case "trade":
-				Click("Info Panel/" + business + "/Trade", delegate { clickManager.SellForInformation(informations[business]); });
+				shown = Click("Info Panel/" + business + "/Trade", delegate { clickManager.SellForInformation(informations[business]); });
 				break;
 			case "reset":
-				Click("Reset PopUp/Reset", delegate { resetPopUp.ResetBusinesses(); resetPopUp.PopIn(); });
+				shown = Click("Reset PopUp/Reset", delegate { resetPopUp.ResetBusinesses(); resetPopUp.PopIn(); });
 				break;
 			case "cancel":
-				Click("Reset PopUp/Cancel", resetPopUp.PopIn);
+				shown = Click("Reset PopUp/Cancel", resetPopUp.PopIn);
 				break;
 			case "panel":
 				if (!buttons.ContainsKey("Menu/" + argument))
 					return "unknown panel: " + argument + "\n";
-				Click("Menu/" + argument, delegate { clickManager.SetUIGameState(buttons["Menu/" + argument].GetComponent<UIPlayGameState>().gameState); });
+				shown = Click("Menu/" + argument, delegate { clickManager.SetUIGameState(buttons["Menu/" + argument].GetComponent<UIPlayGameState>().gameState); });
 				break;
 			case "key":
 				KeyCode key;
@@ -354,19 +353,19 @@ public class Scene
 				Input.PressKey(key);
 				break;
 			case "news":
-				Click("Newspaper/Read", newsManager.ReadNewsPaper);
+				shown = Click("Newspaper/Read", newsManager.ReadNewsPaper);
 				break;
 			case "advice":
-				Click("Advice", delegate { incomePopUp.NotifyAdvice(advice.m_adviceText); advice.DisableObject(); });
+				shown = Click("Advice", delegate { incomePopUp.NotifyAdvice(advice.m_adviceText); advice.DisableObject(); });
 				break;
 			case "close":
-				Click("Income PopUp/Close", incomePopUp.AnimatePopIn);
+				shown = Click("Income PopUp/Close", incomePopUp.AnimatePopIn);
 				break;
 			case "instruction":
-				Click("Instruction/OK", clickManager.InstructionPopIn);
+				shown = Click("Instruction/OK", clickManager.InstructionPopIn);
 				break;
 			case "exit":
-				Click("Newspaper/Exit", null);
+				shown = Click("Newspaper/Exit", null);
 				break;
 			case "sfx":
 				sfx.value = !sfx.value;
@@ -382,10 +381,10 @@ public class Scene
 					: argument == "broker" ? (Action)socialManager.PostMessageBrokerPage : null;
 				if (post == null)
 					return "unknown post: " + argument + "\n";
-				Click("Social/" + argument, post);
+				shown = Click("Social/" + argument, post);
 				break;
 			case "like":
-				Click("Social/like", socialManager.LikePage);
+				shown = Click("Social/like", socialManager.LikePage);
 				break;
 			case "pause":
 				PlayerLoop.Focus(false);
@@ -394,12 +393,12 @@ public class Scene
 				PlayerLoop.Focus(true);
 				break;
 			case "quit":
-				Click("Menu/Quit", clickManager.ClickQuit);
+				shown = Click("Menu/Quit", clickManager.ClickQuit);
 				break;
 			default:
 				return "unknown command: " + command + "\n";
 		}
-		if (hidden)
+		if (!shown)
 		{
 			return "not shown: " + line.Trim() + "\n";
 		}
