@@ -50,13 +50,12 @@ public static class DataManager
 	}
 
 	/// <summary>
-	/// The reference starts at 0 and only ever takes values at or below it. It stays 0 unless some
-	/// businessCount is negative, so alignMultiplier is usually set to 0. Integer division by 100
-	/// drops any remainder.
+	/// The reference is the smallest businessCount, so every business gains one for each 100 units
+	/// that all of them own. Integer division by 100 drops any remainder.
 	/// </summary>
 	public static void AlignMultiplier()
 	{
-		int alignedMultiplierReference = 0;
+		int alignedMultiplierReference = int.MaxValue;
 
 		foreach (KeyValuePair<BusinessType, BusinessData> pair in businessDatas)
 		{

@@ -87,25 +87,23 @@ public static class NumberManager
 	
 	public static string FirstCase(int length)
 	{
-		if (length >= 28)
+		if (length >= 27)
 			return "novem";
-		else if (length >= 25)
+		else if (length >= 24)
 			return "octo";
-		else if (length >= 22)
+		else if (length >= 21)
 			return "septen";
-		else if (length >= 19)
-			return "sept";
-		else if (length >= 16)
+		else if (length >= 18)
 			return "sex";
-		else if (length >= 13)
+		else if (length >= 15)
 			return "quin";
-		else if (length >= 10)
+		else if (length >= 12)
 			return "quattuor";
-		else if (length >= 7)
+		else if (length >= 9)
 			return "tre";
-		else if (length >= 4)
+		else if (length >= 6)
 			return "duo";
-		else if (length >= 1)
+		else if (length >= 3)
 			return "un";
 		else
 			return string.Empty;

@@ -293,10 +293,9 @@ public class UIClickManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Repeatedly sends to the end any item whose cost is at least that of the next one, then
-	/// restarts the scan. The result is children ordered by ascending investment cost. Worked
-	/// example: costs 5,3,8 become 3,8,5, then 8,5,3, then ... until the order is ascending. Equal
-	/// costs make the swap repeat forever, because &gt;= always moves the earlier item.
+	/// Repeatedly sends to the end any item whose cost is more than that of the next one, then
+	/// restarts the scan. The result is children ordered by ascending investment cost, equal costs
+	/// kept in place. Worked example: costs 5,3,8 become 3,8,5, then 3,5,8.
 	/// </summary>
 	void RePositionInvestGrid()
 	{
@@ -311,7 +310,7 @@ public class UIClickManager : MonoBehaviour {
 			}
 			else
 			{
-				if(DataManager.businessDatas[backup.m_businessType].InvestmentCost >= DataManager.businessDatas[investments[i].m_businessType].InvestmentCost)
+				if(DataManager.businessDatas[backup.m_businessType].InvestmentCost > DataManager.businessDatas[investments[i].m_businessType].InvestmentCost)
 				{
 					backup.transform.SetAsLastSibling();
 
@@ -668,8 +667,7 @@ public class UIClickManager : MonoBehaviour {
 	
 	/// <summary>
 	/// The first call loads the saved value instead of reading the toggle, so that the toggle's
-	/// startup callback does not overwrite the stored setting. It also saves the inverted value,
-	/// which the toggle's own later change event will flip back. With no saved key it defaults to
+	/// startup callback does not overwrite the stored setting. With no saved key it defaults to
 	/// on. The first-call path reads uiToggle without a null check.
 	/// </summary>
 	public void ClickSFX(UIToggle uiToggle)
@@ -686,7 +684,7 @@ public class UIClickManager : MonoBehaviour {
 			{
 				initial = ES2.Load<bool>("SFX");
 				SoundManager.MuteSFX(!initial);
-				ES2.Save(!initial,"SFX");
+				ES2.Save(initial,"SFX");
 			}
 			else
 			{
@@ -700,7 +698,7 @@ public class UIClickManager : MonoBehaviour {
 	}//end of ClickSFX
 	
 	/// <summary>
-	/// Same first-call loading and inverted save as ClickSFX, stored under the key "BGM".
+	/// Same first-call loading as ClickSFX, stored under the key "BGM".
 	/// </summary>
 	public void ClickBGM(UIToggle uiToggle)
 	{
@@ -717,7 +715,7 @@ public class UIClickManager : MonoBehaviour {
 			{
 				initial = ES2.Load<bool>("BGM");
 				SoundManager.MuteMusic(!initial);
-				ES2.Save(!initial,"BGM");
+				ES2.Save(initial,"BGM");
 			}
 			else
 			{

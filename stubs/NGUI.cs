@@ -34,14 +34,17 @@ public class UIToggle : MonoBehaviour
 	bool current = true;
 	public System.Action onChange;
 
-	/// <summary>Setting the value notifies the scene's handler, as a tap on the toggle does.</summary>
+	/// <summary>Setting a new value notifies the scene's handler, as a tap on the toggle does.</summary>
 	public bool value
 	{
 		get { return current; }
 		set
 		{
-			current = value;
-			Notify();
+			if (current != value)
+			{
+				current = value;
+				Notify();
+			}
 		}
 	}
 

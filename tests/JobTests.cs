@@ -57,6 +57,14 @@ public class JobTests
 		Assert.All(bars, bar => Assert.Equal(0.005f, bar.value));
 	}
 
+	static void SeedEveryRow(Session seed, int businessCount)
+	{
+		foreach (BusinessType business in Enum.GetValues<BusinessType>().Where(business => business != BusinessType.none))
+		{
+			seed.Save(DataManager.BusinessTypeToString(business) + "/businessCount", businessCount);
+		}
+	}
+
 	[Fact]
 	public void BuyingTakesWhatTheMultiplierAndMoneyAllowAndIsKeptWithoutTheQuitButton()
 	{
@@ -76,6 +84,10 @@ public class JobTests
 
 		game.Restart();
 		Assert.Equal(9, Data().businessCount);
+
+		// Every row owning 200 doubles each row's income.
+		game.Restart(seed => SeedEveryRow(seed, 200));
+		Assert.Equal("$ 400", game.Line("Business Panel/matchStick/Income"));
 	}
 
 	[Fact]
@@ -173,10 +185,7 @@ public class JobTests
 	{
 		using Session game = new Session(seed =>
 		{
-			foreach (BusinessType business in Enum.GetValues<BusinessType>().Where(business => business != BusinessType.none))
-			{
-				seed.Save(DataManager.BusinessTypeToString(business) + "/businessCount", 50);
-			}
+			SeedEveryRow(seed, 50);
 			seed.Save("totalMoney", "1000000000000000");
 			seed.Save("overAllMoney", "1000000000000000");
 			seed.Save("currentMoney", "1000");
@@ -297,6 +306,9 @@ public class JobTests
 		Assert.True(SoundManager.IsSFXMuted());
 		game.Do("sfx", "bgm");
 		Assert.False(SoundManager.IsSFXMuted());
+		Assert.Equal("True", game.File("BGM"));
+		game.Restart();
+		Assert.Equal("True", game.File("SFX"));
 		Assert.Equal("True", game.File("BGM"));
 	}
 

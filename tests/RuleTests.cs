@@ -19,7 +19,7 @@ public class NumberManagerTests
 	[InlineData(12, "123 billion")]
 	[InlineData(13, "1.23 trillion")]
 	[InlineData(34, "1.23 decillion")]
-	[InlineData(37, "1.23 undecillion")]
+	[InlineData(38, "12.34 undecillion")]
 	[InlineData(64, "1.23 vigintillion")]
 	[InlineData(304, "1.23 centillion")]
 	[InlineData(334, "1.23 YOU WIN! I GIVE UP! :)")]
