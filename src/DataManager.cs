@@ -33,8 +33,6 @@ public static class DataManager
 	public static Dictionary<BusinessType, BusinessData> businessDatas = new Dictionary<BusinessType, BusinessData>();
 	public static List<GameState> gameStates = new List<GameState>();
 
-	static Dictionary<string, int> lu = null;
-
 	/// <summary>
 	/// The cost is worked out for the current upgradeMultiplier and compared with current money.
 	/// Equal money counts as enough.
