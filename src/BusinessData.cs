@@ -208,9 +208,7 @@ public class BusinessData
 
     public BigInteger GetLastPermaCost(int count)
     {
-        BigInteger totalCost = new BigInteger();
-        totalCost = initialPermaCost * PermaCostPower(count);
-        return totalCost;
+        return initialPermaCost * PermaCostPower(count);
 
     }
 

@@ -1044,8 +1044,7 @@ public static class DataManager
 		{
 			// Parsed as a long and passed to DateTime.FromBinary. A malformed string makes
 			// Convert.ToInt64 throw.
-			long temporaryDate = Convert.ToInt64(ES2.Load<string>("firstTimeLog"));
-			firstTimeLog = DateTime.FromBinary(temporaryDate);
+			firstTimeLog = DateTime.FromBinary(Convert.ToInt64(ES2.Load<string>("firstTimeLog")));
 		}
 		else
 		{
@@ -1058,8 +1057,7 @@ public static class DataManager
 	{
 		if (ES2.Exists("lastTimeLog"))
 		{
-			long temporaryDate = Convert.ToInt64(ES2.Load<string>("lastTimeLog"));
-			lastTimeLog = DateTime.FromBinary(temporaryDate);
+			lastTimeLog = DateTime.FromBinary(Convert.ToInt64(ES2.Load<string>("lastTimeLog")));
 		}
 		else
 		{
@@ -1072,8 +1070,7 @@ public static class DataManager
 	{
 		if (ES2.Exists("lastNewsTimeLog"))
 		{
-			long temporaryDate = Convert.ToInt64(ES2.Load<string>("lastNewsTimeLog"));
-			lastNewsTimeLog = DateTime.FromBinary(temporaryDate);
+			lastNewsTimeLog = DateTime.FromBinary(Convert.ToInt64(ES2.Load<string>("lastNewsTimeLog")));
 		}
 		else
 		{
@@ -1113,7 +1110,6 @@ public static class DataManager
 		}
 		else
 		{
-			data.businessCount = data.businessCount;
 			ES2.Save(data.businessCount, name + "/businessCount");
 		}
 

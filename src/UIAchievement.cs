@@ -61,7 +61,7 @@ public class UIAchievement : MonoBehaviour
 			
 		case AchievementType.firstInvest: 
 				message = "Invest More to Multiply Your Income and Also Speed Up Its Processing!";
-				adviceButtonObject.gameObject.SetActive(true);
+				adviceButtonObject.SetActive(true);
 				adviceButtonObject.SendMessage("StoreAdvice", message, SendMessageOptions.DontRequireReceiver);
 
 				PlayNotification("Capitalist\nYour First Step\nTo Success!"); 
@@ -80,7 +80,7 @@ public class UIAchievement : MonoBehaviour
 			{
 				case BusinessType.matchStick: 
 					message = "Managers Will Run Your Businesses Even When Youre Out!";
-					adviceButtonObject.gameObject.SetActive(true);
+					adviceButtonObject.SetActive(true);
 					adviceButtonObject.SendMessage("StoreAdvice", message, SendMessageOptions.DontRequireReceiver);
 
 					PlayNotification("Human Resource!\nHired\nStick Man"); 
@@ -143,7 +143,7 @@ public class UIAchievement : MonoBehaviour
 					
 		case AchievementType.dobroGratitude:
 			message = "Thank You for Playing Broker Bandit!, If you have spare time, I wish to hear Ideas and Criticisms on your part!";
-			adviceButtonObject.gameObject.SetActive(true);
+			adviceButtonObject.SetActive(true);
 			adviceButtonObject.SendMessage("StoreAdvice", message, SendMessageOptions.DontRequireReceiver);
 
 			PlayNotification("Play for Fun!\n1hr Marathon\nFenravik Loves You!"); 
@@ -152,7 +152,7 @@ public class UIAchievement : MonoBehaviour
 		
 		case AchievementType.iLoveYouJem:
 			message = "Treasure the Person You Dear the Most!, Give Your Time and Let Your Feelings Flow to Her/Him!";
-			adviceButtonObject.gameObject.SetActive(true);
+			adviceButtonObject.SetActive(true);
 			adviceButtonObject.SendMessage("StoreAdvice", message, SendMessageOptions.DontRequireReceiver);
 
 			PlayNotification("Happy Valentine!\nHave All\nGods Grace!"); 
@@ -161,7 +161,7 @@ public class UIAchievement : MonoBehaviour
 
 		case AchievementType.firstNewsPaper:
 			message = "News Helps you know what business gives more profit!";
-			adviceButtonObject.gameObject.SetActive(true);
+			adviceButtonObject.SetActive(true);
 			adviceButtonObject.SendMessage("StoreAdvice", message, SendMessageOptions.DontRequireReceiver);
 
 			// Unlike the other cases, nothing is saved here.

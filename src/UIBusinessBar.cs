@@ -71,9 +71,7 @@ public class UIBusinessBar : MonoBehaviour
     /// </summary>
     public void StartBusiness()
     {
-        BigInteger tempCost = DataManager.businessDatas[businessType].UpgradeCost(1);
-
-        if (tempCost <= DataManager.currentMoney)
+        if (DataManager.businessDatas[businessType].UpgradeCost(1) <= DataManager.currentMoney)
         {
             // calculateCost goes in holding the available money and comes back holding the amount
             // actually spent.
@@ -102,9 +100,7 @@ public class UIBusinessBar : MonoBehaviour
     /// </summary>
     public void UpgradeBusiness()
     {
-        BigInteger tempCost = DataManager.businessDatas[businessType].UpgradeCost(1);
-
-        if (tempCost <= DataManager.currentMoney)
+        if (DataManager.businessDatas[businessType].UpgradeCost(1) <= DataManager.currentMoney)
         {
             BigInteger calculateCost = DataManager.currentMoney;
             DataManager.businessDatas[businessType].businessCount += DataManager.businessDatas[businessType].UpgradeBusinessCount(ref calculateCost, DataManager.upgradeMultiplier);
@@ -249,24 +245,23 @@ public class UIBusinessBar : MonoBehaviour
 
     void SetBusinessOperationStatus(bool isOperational)
     {
-        Transform businessOperationTransform = transform;
         // Children are matched by their exact names in the hierarchy, so renaming a child changes
         // what this method toggles. "Notification" is always shown whatever the status, and each
         // pass also raises the game news event.
-        foreach (Transform childs in businessOperationTransform)
+        foreach (Transform child in transform)
         {
-            if (childs.name == "Start Business")
+            if (child.name == "Start Business")
             {
-                childs.gameObject.SetActive(!isOperational);
+                child.gameObject.SetActive(!isOperational);
             }
-            else if (childs.name == "Notification")
+            else if (child.name == "Notification")
             {
-                childs.gameObject.SetActive(true);
+                child.gameObject.SetActive(true);
                 EventManager.RunGameNews();
             }
             else
             {
-                childs.gameObject.SetActive(isOperational); 
+                child.gameObject.SetActive(isOperational); 
             }
         }
     }

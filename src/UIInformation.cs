@@ -160,20 +160,19 @@ public class UIInformation : MonoBehaviour
     /// </summary>
     void ReSetBusinessOperationStatus()
     {
-        Transform businessOperationTransform = transform;
-        foreach (Transform childs in businessOperationTransform)
+        foreach (Transform child in transform)
         {
-            if (childs.name == "Unlock")
+            if (child.name == "Unlock")
             {
-                childs.gameObject.SetActive(true);
+                child.gameObject.SetActive(true);
             }
-            else if (childs.name == "Operate Business")
+            else if (child.name == "Operate Business")
             {
-                childs.gameObject.SetActive(true);
+                child.gameObject.SetActive(true);
             }
             else
             {
-                childs.gameObject.SetActive(false);
+                child.gameObject.SetActive(false);
             }
         }
     }
@@ -182,20 +181,19 @@ public class UIInformation : MonoBehaviour
 
     void SetBusinessOperationStatus(bool isOperational)
     {
-        Transform businessOperationTransform = transform;
-        foreach (Transform childs in businessOperationTransform)
+        foreach (Transform child in transform)
         {
-            if (childs.name == "Unlock")
+            if (child.name == "Unlock")
             {
-                childs.gameObject.SetActive(!isOperational);
+                child.gameObject.SetActive(!isOperational);
             }
-            else if (childs.name == "Operate Business")
+            else if (child.name == "Operate Business")
             {
-                childs.gameObject.SetActive(true);
+                child.gameObject.SetActive(true);
             }
             else
             {
-                childs.gameObject.SetActive(isOperational);
+                child.gameObject.SetActive(isOperational);
             }
         }
     }

@@ -116,7 +116,7 @@ public class UIProfile : MonoBehaviour {
 				trophyCount ++;
 				
 				//Remove Three Zeros
-				breachedCopy /= (BigInteger)1000;
+				breachedCopy /= 1000;
 			}
 			
 			//Check for Cash Flowing Achievement
@@ -128,7 +128,7 @@ public class UIProfile : MonoBehaviour {
 				trophyCount ++;
 				
 				//Remove Three Zeros
-				breachedCopy /= (BigInteger)1000;
+				breachedCopy /= 1000;
 			}
 			
 			//Display Information on Labels
