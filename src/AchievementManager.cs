@@ -26,17 +26,17 @@ public class AchievementManager : MonoBehaviour
 			EventManager.RunAchievement(AchievementType.dobroGratitude, BusinessType.none, 1);
 		}
 
-		int businessCountTmp = int.MaxValue;
-		BusinessData tmp = new BusinessData();
+		int leastBusinessCount = int.MaxValue;
+		BusinessData leastBusiness = new BusinessData();
 		foreach (var businessData in DataManager.businessDatas)
 		{
-			if (businessData.Value.businessCount < businessCountTmp)
+			if (businessData.Value.businessCount < leastBusinessCount)
 			{
-				businessCountTmp = businessData.Value.businessCount;
-				tmp = businessData.Value;
+				leastBusinessCount = businessData.Value.businessCount;
+				leastBusiness = businessData.Value;
 			}
 		}
-		tmp.AllBusinessCount = businessCountTmp;
+		leastBusiness.AllBusinessCount = leastBusinessCount;
 
 		foreach (var businessData in DataManager.businessDatas)
 		{
@@ -45,9 +45,9 @@ public class AchievementManager : MonoBehaviour
 				EventManager.RunAchievement(AchievementType.businessCount, businessData.Key, businessData.Value.businessBreach);
 			}
 		}
-		if (tmp.IsAllBusinessBreached)
+		if (leastBusiness.IsAllBusinessBreached)
 		{
-			EventManager.RunAchievement(AchievementType.businessSameCount, BusinessType.none, tmp.AllBusinessBreach);
+			EventManager.RunAchievement(AchievementType.businessSameCount, BusinessType.none, leastBusiness.AllBusinessBreach);
 		}
 
 		string totalMoneySize = DataManager.totalMoney.ToString();

@@ -77,7 +77,7 @@ public static class DataManager
 	public static BigInteger UpdateMoneys()
 	{
 		float secondsOut = SecondsOut;
-		BigInteger newsMoney = new BigInteger();
+		BigInteger awayMoney = new BigInteger();
 
 		if (secondsOut > 0)
 		{
@@ -94,18 +94,18 @@ public static class DataManager
 			{
 				// Both dates are moved to 07:00 on their own day, so the count below is in whole
 				// calendar days measured from that hour.
-				DateTime lastDay = new DateTime(currentTimeLog.Year, currentTimeLog.Month, currentTimeLog.Day, 7, 0, 0);
-				DateTime lastTimeReference = new DateTime(lastNewsTimeLog.Year, lastNewsTimeLog.Month, lastNewsTimeLog.Day, 7, 0, 0);
+				DateTime today = new DateTime(currentTimeLog.Year, currentTimeLog.Month, currentTimeLog.Day, 7, 0, 0);
+				DateTime lastNewsDay = new DateTime(lastNewsTimeLog.Year, lastNewsTimeLog.Month, lastNewsTimeLog.Day, 7, 0, 0);
 				
 				// Example: last news on the 3rd and now the 5th gives subDays = 2.
-				int subDays = (lastDay - lastTimeReference).Days;
+				int subDays = (today - lastNewsDay).Days;
 				
 				if (subDays >= 1)
 				{
 					// The span starts the day after the last news day. With the example above that
 					// is the 4th to the 5th, so inGameSeconds = 86400.
-					DateTime previousLastDay = lastTimeReference.AddDays(1);
-					float inGameSeconds = (float)(lastDay - previousLastDay).TotalSeconds;
+					DateTime dayAfterLastNews = lastNewsDay.AddDays(1);
+					float inGameSeconds = (float)(today - dayAfterLastNews).TotalSeconds;
 					// This step pays no more than the (capped) seconds away.
 					if (inGameSeconds > secondsOut)
 					{
@@ -139,7 +139,7 @@ public static class DataManager
 							// partial cycles carry over instead of being lost.
 							float availableDelta = barDelta - availableTurn;
 
-							newsMoney += pair.Value.IncomeValue * availableTurn;
+							awayMoney += pair.Value.IncomeValue * availableTurn;
 							pair.Value.currentTime = availableDelta * incomeTimerReference;
 						}
                         
@@ -170,7 +170,7 @@ public static class DataManager
 					int availableTurn = Mathf.FloorToInt(barDelta);
 					float availableDelta = barDelta - availableTurn;
 
-					newsMoney += pair.Value.IncomeValue * availableTurn;
+					awayMoney += pair.Value.IncomeValue * availableTurn;
 					pair.Value.currentTime = availableDelta * incomeTimerReference;
 				}
 			}
@@ -178,16 +178,16 @@ public static class DataManager
 
 		// Offline earnings go into all three running totals. The stored time stamp then moves to
 		// now, so the same gap is never paid again.
-		currentMoney += newsMoney;
-		totalMoney += newsMoney;
-		overAllMoney += newsMoney;
+		currentMoney += awayMoney;
+		totalMoney += awayMoney;
+		overAllMoney += awayMoney;
 
 		// SaveLastTimeLog writes DateTime.Now on its own, so the stored value and this field can
 		// differ by a few ticks.
 		lastTimeLog = DateTime.Now;
 		SaveLastTimeLog();
 
-		return newsMoney;
+		return awayMoney;
 	}
 
 	public static int DaysPlayedSinceStart

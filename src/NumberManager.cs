@@ -9,12 +9,12 @@ public static class NumberManager
 	public static string NumberToText(string number)
 	{
 		string text = string.Empty;
-		int headCount = number.Length;
+		int length = number.Length;
 
 		if (number.Length >= 10 && number.Length <= 36)
 		{
-			int insert = NumberDigit(headCount);
-			text = Number10To36(headCount);
+			int insert = NumberDigit(length);
+			text = Number10To36(length);
 			number = number.Insert(insert, ".");
 			// With three lead digits the decimals are dropped, e.g. twelve digits give "123
 			// billion"; otherwise two decimals are kept.
@@ -27,8 +27,8 @@ public static class NumberManager
 		else if (number.Length >= 34)
 		{
 			// Reached only from 37 digits up, since lengths 34 to 36 are caught above.
-			int insert = NumberDigit(headCount);
-			text = NumberToText(headCount);
+			int insert = NumberDigit(length);
+			text = NumberToText(length);
 			number = number.Insert(insert, ".");
 			if (insert == 3)
 				number = number.Remove(insert);
@@ -38,7 +38,7 @@ public static class NumberManager
 		}
 		else
 		{
-			for (int i = headCount-3; i > 0; i -= 3)
+			for (int i = length-3; i > 0; i -= 3)
 				number = number.Insert(i, " ");
 			return number;
 		}

@@ -294,12 +294,12 @@ public class UIBusinessBar : MonoBehaviour
 
                 // The remaining time is truncated to whole seconds for display. For example, with
                 // IncomeTimer 6 and currentTime 1.7, it shows 00:00:04.
-                int firstProgressTime = (int)(maxTimer - currentTime);
+                int remainingSeconds = (int)(maxTimer - currentTime);
                 float progressRate = currentTime / maxTimer;
 
                 if (currentTime < maxTimer)
                 {
-                    incomeTimer.text = System.TimeSpan.FromSeconds(firstProgressTime).ToString();
+                    incomeTimer.text = System.TimeSpan.FromSeconds(remainingSeconds).ToString();
                 }
                 else
                 {

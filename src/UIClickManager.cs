@@ -39,7 +39,7 @@ public class UIClickManager : MonoBehaviour {
 	private bool isFirstSFX = true;	
 	
 	public Animator m_instructionAnimator;
-	private bool m_isIntructExecuted = false;
+	private bool m_isInstructExecuted = false;
 
 	
 	
@@ -205,8 +205,8 @@ public class UIClickManager : MonoBehaviour {
 			default: return;
 		}
 
-		Transform b = PoolManager.Pools ["Particle"].prefabs [name];
-		if (b == null) 
+		Transform prefab = PoolManager.Pools ["Particle"].prefabs [name];
+		if (prefab == null) 
 		{
 			return;
 		} 
@@ -216,7 +216,7 @@ public class UIClickManager : MonoBehaviour {
 			// Fixed z of -10 places the effect in front of the UI plane.
 			position.z = -10;
 
-			PoolManager.Pools ["Particle"].Spawn (b, position, b.rotation);	
+			PoolManager.Pools ["Particle"].Spawn (prefab, position, prefab.rotation);	
 		}
 	}
 	
@@ -269,12 +269,12 @@ public class UIClickManager : MonoBehaviour {
 		{
 			// Both branches set the executed flag; the instruction pops out only on a first game.
 			m_instructionAnimator.SetBool("isPopOut", true);
-			m_isIntructExecuted = true;		
+			m_isInstructExecuted = true;		
 		}
 		else
 		{
 			m_instructionAnimator.SetBool("isPopOut", false);
-			m_isIntructExecuted = true;
+			m_isInstructExecuted = true;
 		}
 
 	}
@@ -284,10 +284,10 @@ public class UIClickManager : MonoBehaviour {
 		// Closes the instruction only once and only on a first game.
 		if(DataManager.isFirstGame)
 		{
-			if(m_isIntructExecuted)
+			if(m_isInstructExecuted)
 			{
 				m_instructionAnimator.SetBool("isPopOut", false);
-				m_isIntructExecuted = false;
+				m_isInstructExecuted = false;
 			}
 		}
 	}

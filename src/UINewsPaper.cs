@@ -50,8 +50,8 @@ public class UINewsPaper : MonoBehaviour
             {
                 if (m_uiBonusSprite.spriteName != "business_unDemand")
                 {
-                    Transform newsInDemand = PoolManager.Pools["Particle"].prefabs["News Decrease"];
-                    PoolManager.Pools["Particle"].Spawn(newsInDemand, transform.position, transform.rotation);
+                    Transform newsUnDemand = PoolManager.Pools["Particle"].prefabs["News Decrease"];
+                    PoolManager.Pools["Particle"].Spawn(newsUnDemand, transform.position, transform.rotation);
                 }
                 // A negative value already carries its own "-" sign, so no "*" prefix is added.
                 m_uiBonusLabel.text = "" + newsBonus;

@@ -14,11 +14,11 @@ public class UIPlayBusinessBar : MonoBehaviour {
     private IEnumerator DelayAnimation()
     {
         // start by setting bool to not show anim
-        Animator someAnimator = GetComponent<Animator>();
-        someAnimator.SetBool("isToAnimate", false);
+        Animator animator = GetComponent<Animator>();
+        animator.SetBool("isToAnimate", false);
         // wait for random time
         yield return new WaitForSeconds(Random.Range(1f, 10f));
         // play animation
-        someAnimator.SetBool("isToAnimate", true);
+        animator.SetBool("isToAnimate", true);
     }
 }

@@ -128,11 +128,11 @@ public class UIPopUp : MonoBehaviour {
 		DataManager.businessDatas [businessType].SetPermaCount (DataManager.totalMoney);
 
 		//Generate Information Event if New Permanent Count is Breached for Any Business
-		foreach (var businessKey in DataManager.businessDatas)
+		foreach (var businessData in DataManager.businessDatas)
 		{
 			//Check for Information Breach Event
-			if (businessKey.Value.IsPermaCountBreached)
-				EventManager.RunAchievement (AchievementType.informationCount, businessKey.Key, businessKey.Value.permanentCount);
+			if (businessData.Value.IsPermaCountBreached)
+				EventManager.RunAchievement (AchievementType.informationCount, businessData.Key, businessData.Value.permanentCount);
 		}
 		
 		//Save Data on File
