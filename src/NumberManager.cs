@@ -62,30 +62,30 @@ public static class NumberManager
 		// Each name spans 30 lengths and the offset into the band picks the Latin prefix, e.g. 64
 		// digits give "vigintillion"; past 333 a fixed message is returned.
 		if (length >= 34 && length <= 63)
-			return FirstCase(length-34) + "decillion";
+			return LatinPrefix(length-34) + "decillion";
 		else if (length >= 64 && length <= 93)
-			return FirstCase(length-64) + "vigintillion";
+			return LatinPrefix(length-64) + "vigintillion";
 		else if (length >= 94 && length <= 123)
-			return FirstCase(length-94) + "trigintillion";
+			return LatinPrefix(length-94) + "trigintillion";
 		else if (length >= 124 && length <= 153)
-			return FirstCase(length-124) + "quadragintillion";
+			return LatinPrefix(length-124) + "quadragintillion";
 		else if (length >= 154 && length <= 183)
-			return FirstCase(length-154) + "quinquagintillion";
+			return LatinPrefix(length-154) + "quinquagintillion";
 		else if (length >= 184 && length <= 213)
-			return FirstCase(length-184) + "sexagintillion";
+			return LatinPrefix(length-184) + "sexagintillion";
 		else if (length >= 214 && length <= 243)
-			return FirstCase(length-214) + "septuagintillion";
+			return LatinPrefix(length-214) + "septuagintillion";
 		else if (length >= 244 && length <= 273)
-			return FirstCase(length-244) + "octogintillion";
+			return LatinPrefix(length-244) + "octogintillion";
 		else if (length >= 274 && length <= 303)
-			return FirstCase(length-274) + "nonagintillion";
+			return LatinPrefix(length-274) + "nonagintillion";
 		else if (length >= 304 && length <= 333)
-			return FirstCase(length-304) + "centillion";
+			return LatinPrefix(length-304) + "centillion";
 		else
 			return "YOU WIN! I GIVE UP! :)";
 	}
 	
-	public static string FirstCase(int length)
+	public static string LatinPrefix(int length)
 	{
 		if (length >= 27)
 			return "novem";
